@@ -1,6 +1,9 @@
 using UnityEngine;
 using System;
 
+public enum EaseType { Linear, EaseInQuad, EaseOutQuad }
+public enum TweenType { Once, Loop, PingPong }
+
 
 public static class Easing
 {

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum ItemType { Empty, Train, SlantTrain, Barigade, Coin }
+
 /// <summary>
 /// Places trains, slant trains and barricades for one block from three per-lane item lists. Item
 /// index i becomes a row along z.

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum SwipeDirection { Left, Up, Right, Down }
+
 /// <summary>
 /// Mouse button events stand for touches; a press and release pair forms one swipe.
 /// </summary>
