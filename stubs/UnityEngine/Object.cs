@@ -14,7 +14,7 @@ namespace UnityEngine
 		string name_;
 		public HideFlags hideFlags;
 
-		public string name { get { return name_ ?? ""; } set { name_ = value; } }
+		public virtual string name { get { return name_ ?? ""; } set { name_ = value; } }
 
 		// A destroyed object compares equal to null and converts to false, as in Unity.
 		public static bool operator ==(Object a, Object b)
@@ -137,6 +137,7 @@ namespace UnityEngine
 	{
 		internal GameObject gameObject_;
 		public GameObject gameObject { get { return gameObject_; } }
+		public override string name { get { return gameObject_.name; } set { gameObject_.name = value; } }
 		public Transform transform { get { return gameObject_.transform; } }
 		public string tag { get { return gameObject_.tag; } set { gameObject_.tag = value; } }
 		public T GetComponent<T>() { return gameObject_.GetComponent<T>(); }
