@@ -88,7 +88,7 @@ public static class Program
 			string line = "  " + go.name;
 			Text t = go.GetComponent<Text>();
 			Image i = go.GetComponent<Image>();
-			if (t == null && i == null && go.transform.childCount == 0)
+			if (t == null && i == null && go.GetComponent<Button>() == null && go.transform.childCount == 0)
 				continue;
 			if (t != null)
 				line += ": " + t.text;

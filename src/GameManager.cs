@@ -343,6 +343,10 @@ public class GameManager : MonoBehaviour {
 		Invoke ("PlayerCollider", 1f);
 		SoundManager.Instance.Play_BGM (SoundManager.Instance.bgm);
 	}
+	void ShowAllPlayingObjects(){
+		player.SetActive (true);
+		GamePlayGUI.instance.hud.SetActive (true);
+	}
 	void PlayerCollider(){
 		player.GetComponent<CharacterController> ().detectCollisions = true;
 	}

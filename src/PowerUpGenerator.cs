@@ -20,5 +20,6 @@ public class PowerUpGenerator : MonoBehaviour {
 		isPowerOnScreen = true;
 		// Random.Range with ints excludes 3, so the lane is 0, 1 or 2.
 		pos.x = GameManager.instance.lanePositions[Random.Range(0, 3)];
+		Instantiate (powerUps [Random.Range (0, powerUps.Length)], pos, Quaternion.identity);
 	}
 }

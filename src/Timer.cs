@@ -16,8 +16,9 @@ public class Timer : MonoBehaviour
     public bool rewardforCoinCheck = false;
     void Awake()
     {
-        // Only time is assigned here.
+        // Both names point at this timer.
         time = this;   
+        instance = this;
     }     
 
     // Use this for initialization
@@ -41,7 +42,6 @@ public class Timer : MonoBehaviour
     {
         rewardforCoinCheck = true;
         GameManager.instance.checkSaveMe = false;
-        Timer.instance.rewardforCoinCheck = false;
         ConsoliAds.Instance.ShowRewardedVideo(2);
         if (!ConsoliAds.Instance.IsRewardedVideoAvailable(2))
         {
@@ -59,10 +59,12 @@ public class Timer : MonoBehaviour
 
     void RewardAfterVideoForCoins()
     {
-        // Coins are granted only while this flag is set, and each completed video adds 200.
+        // Coins are granted only while this flag is set, and each completed video adds 200; the
+        // flag is cleared so the videos of other buttons pay nothing here.
         if (rewardforCoinCheck)
         {
             GameManagerNew.Instance.gameStats.CoinsCount += 200;
+            Timer.instance.rewardforCoinCheck = false;
         }
     }
     
