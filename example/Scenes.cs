@@ -150,7 +150,6 @@ public static class Scenes
 		menu.mainCanvasPannel = mainCanvas;
 		menu.characterSelectPanel = characterPanel;
 		menu.highScoretext = Label("High Score", items.transform);
-		menu.lifeTimecoins = new[] { Label("Coins", items.transform) };
 		menu.playBtn = Btn("Play", items.transform, menu.PlayButtonClicked);
 		menu._SoundOnSprite = new Sprite { name = "Sound On" };
 		menu._SoundOffSprite = new Sprite { name = "Sound Off" };
