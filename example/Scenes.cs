@@ -204,8 +204,8 @@ public static class Scenes
 	{
 		GameObject train = Pooled(name, prefabs, "Train", new Vector3(3, 4, 24));
 		// Side colliders bounce a player changing lanes into the train back to its lane.
-		Box(Obj("Left Side", train.transform, new Vector3(-1.7f, 0, 0)), new Vector3(0.4f, 4, 24), new Vector3(0, 2, 0), true, "Side Collider");
-		Box(Obj("Right Side", train.transform, new Vector3(1.7f, 0, 0)), new Vector3(0.4f, 4, 24), new Vector3(0, 2, 0), true, "Side Collider");
+		Box(Obj("Left Side", train.transform, new Vector3(-1.9f, 0, 0)), new Vector3(0.6f, 4, 24), new Vector3(0, 2, 0), true, "Side Collider");
+		Box(Obj("Right Side", train.transform, new Vector3(1.9f, 0, 0)), new Vector3(0.6f, 4, 24), new Vector3(0, 2, 0), true, "Side Collider");
 		return train;
 	}
 

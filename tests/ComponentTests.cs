@@ -536,7 +536,7 @@ public class ComponentTests : TestBase
 		Assert.Equal(new[] { 40, 2, 3 }, new[] { Game.bestScore, Game.boostPowerCount, Game.MegnetPowerCount });
 	}
 
-	// Fails until SaveGameSettings writes "Boost Power" and "Megnet Power" (it only reads them).
+	// SaveGameSettings once only read "Boost Power" and "Megnet Power", so they never came back.
 	[Fact]
 	public void Game_SavedSettingsLoadBack()
 	{

@@ -65,6 +65,8 @@ namespace UnityEngine
 			keys.Clear();
 			Shader.known.Clear();
 			PlayerPrefs.DeleteAll();
+			Social.best.Clear();
+			iTween.Defaults.easeType = iTween.EaseType.linear;
 			mouseButton = mouseButtonLastFrame = false;
 			suspend = frameCount = 0;
 			sceneIndex = levelToLoad = -1;
@@ -112,11 +114,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = Time.timeScale / 60f;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour b in behaviours.ToArray())
-				if (!b.destroyed && b.isActiveAndEnabled && !b.started) {
-					b.started = true;
-					Send(b, "Start");
-				}
+			StartNew();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (!b.destroyed && b.isActiveAndEnabled && b.started)
 					Send(b, "Update");
@@ -127,6 +125,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (!b.destroyed && b.isActiveAndEnabled && b.started)
 					Send(b, "LateUpdate");
+			// As in Unity, a script made this frame has its Start before its first trigger message.
+			StartNew();
 			CheckTriggers();
 			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
 				if (d.Value <= Time.time) {
@@ -139,6 +139,15 @@ namespace UnityEngine
 				levelToLoad = -1;
 				LoadNow(level);
 			}
+		}
+
+		static void StartNew()
+		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (!b.destroyed && b.isActiveAndEnabled && !b.started) {
+					b.started = true;
+					Send(b, "Start");
+				}
 		}
 
 		static void RunInvokes()
@@ -339,8 +348,9 @@ namespace UnityEngine
 		{
 			if (!self || !other)
 				return;
+			// As in Unity, a disabled script on an active object gets it too.
 			foreach (Component c in self.gameObject.components.ToArray())
-				if (c is MonoBehaviour && ((MonoBehaviour)c).isActiveAndEnabled)
+				if (c is MonoBehaviour)
 					Send((MonoBehaviour)c, "OnTriggerEnter", other);
 		}
 	}
