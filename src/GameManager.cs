@@ -101,6 +101,7 @@ public class GameManager : MonoBehaviour {
 	public void RewardedBtnClick()
 	{
 		checkSaveMe = true;
+		Timer.instance.rewardforCoinCheck = false;
 		ConsoliAds.Instance.ShowRewardedVideo(2);
 		// Availability is checked after the show call; when no ad is ready a short notice flashes
 		// for half a second.

@@ -44,6 +44,7 @@ public class GamePlayGUI : MonoBehaviour {
 	public void RewardedBtnClick2xCoin()
 	{
 		GameManager.instance.checkSaveMe = false;
+		Timer.instance.rewardforCoinCheck = false;
 		ConsoliAds.Instance.ShowRewardedVideo(2);
 		if (!ConsoliAds.Instance.IsRewardedVideoAvailable(2))
 		{
@@ -60,7 +61,7 @@ public class GamePlayGUI : MonoBehaviour {
 	/// </summary>
 	void RewardAfterVideoFor2XCoins()
 	{
-		if (GameManager.instance.checkSaveMe==false) {
+		if (GameManager.instance.checkSaveMe==false && Timer.instance.rewardforCoinCheck==false) {
 			GameManager.instance.Coin2XBtn.SetActive(false);
 			GameManagerNew.Instance.gameStats.CoinsCount *= 2;
 			GameManager.instance.coinsNumber[0].text = ""+GameManagerNew.Instance.gameStats.CoinsCount.ToString();

@@ -60,11 +60,10 @@ public class Timer : MonoBehaviour
     void RewardAfterVideoForCoins()
     {
         // Coins are granted only while this flag is set, and each completed video adds 200; the
-        // flag is cleared so the videos of other buttons pay nothing here.
+        // other video buttons clear the flag.
         if (rewardforCoinCheck)
         {
             GameManagerNew.Instance.gameStats.CoinsCount += 200;
-            Timer.instance.rewardforCoinCheck = false;
         }
     }
     

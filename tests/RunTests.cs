@@ -151,4 +151,33 @@ public class RunTests : SceneTestBase
 		Ahead(Pools.smallBarigadePool.GetObject(), 1);
 		Assert.Equal(Game.GameState.GameOver, Game.gameState);
 	}
+
+	[Fact]
+	public void PoolsReuseInactiveObjectsAndGrowOtherwise()
+	{
+		Play();
+		ObjectPooling pool = Pools.slantTrainPool;
+		int count = pool.objectArrayList.Count;
+		GameObject a = pool.GetObject();
+		a.SetActive(true);
+		GameObject b = pool.GetObject();
+		Assert.NotSame(a, b);
+		Assert.Same(pool.transform, b.transform.parent);
+		b.SetActive(true);
+		a.SetActive(false);
+		Assert.Same(a, pool.GetObject());
+		Assert.Equal(count + 2, pool.objectArrayList.Count);
+	}
+
+	[Fact]
+	public void TestBlocksOverrideAndCycleInOrder()
+	{
+		Play();
+		BlockManager bm = BlockManager.instance;
+		bm.testBlocks = new[] { bm.blockPrefabs[2], bm.blockPrefabs[0] };
+		for (int i = 0; i < 3; i++)
+			bm.GenerateBlock(new Vector3(0, 0, 2000 + i));
+		string[] made = Host.Objects.Where(o => o.transform.position.z >= 2000 && o.GetComponent<BlockScript>() != null).OrderBy(o => o.transform.position.z).Select(o => o.name).ToArray();
+		Assert.Equal(new[] { "Block 3(Clone)", "Block 1(Clone)", "Block 3(Clone)" }, made);
+	}
 }
