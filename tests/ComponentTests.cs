@@ -75,6 +75,7 @@ public class ComponentTests : TestBase
 		Assert.True(pause != null);
 		Host.Run(0.2f);
 		Assert.True(pause == null);
+		Assert.DoesNotContain(Host.log, l => l.StartsWith("Error"));
 	}
 
 	[Fact]
