@@ -76,7 +76,6 @@ namespace UnityEngine
 			GameObject go = new GameObject(source.name);
 			Host.suspend--;
 			go.tag = source.tag;
-			go.layer = source.layer;
 			go.activeSelf_ = source.activeSelf_;
 			map[source] = go;
 			Transform st = source.transform;

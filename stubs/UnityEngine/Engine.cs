@@ -11,12 +11,11 @@ namespace UnityEngine
 		public static float deltaTime = 1 / 60f, time, timeScale = 1;
 	}
 
-	public enum KeyCode { None, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { None, UpArrow, DownArrow }
 
 	public static class Input
 	{
 		public static Vector3 mousePosition { get { return Host.mousePosition; } }
-		public static bool GetMouseButton(int button) { return button == 0 && Host.mouseButton; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && Host.mouseButton && !Host.mouseButtonLastFrame; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !Host.mouseButton && Host.mouseButtonLastFrame; }
 		public static bool GetKey(KeyCode key) { return Host.keys.Contains(key); }
@@ -38,9 +37,7 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Debug
@@ -62,7 +59,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int loadedLevel { get { return Host.sceneIndex; } }
-		public static string loadedLevelName { get { return Host.SceneName; } }
 		// Loads at the end of the frame, as Unity does.
 		public static void LoadLevel(int index) { Host.levelToLoad = index; }
 		public static void LoadLevel(string name)
@@ -155,7 +151,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip, lastOneShot;
 		public float volume = 1;
-		public bool mute, loop, isPlaying;
+		public bool mute, isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { lastOneShot = c; }
@@ -198,7 +194,6 @@ namespace UnityEngine
 	}
 
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class Sprite : Object { }
 
 	public class Shader : Object

@@ -63,9 +63,7 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelf_ = true, kept;
 		public string tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -181,7 +179,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.target == this); }
 		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => i.target == this && i.method == methodName); }
 
 		// Runs to the first yield at once; Host resumes it each frame after Update.
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -196,8 +193,6 @@ namespace UnityEngine
 			return c;
 		}
 		public void StopCoroutine(IEnumerator routine) { Host.coroutines.RemoveAll(c => c.owner == this && c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Host.coroutines.Remove(routine); }
-		public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
 	public class YieldInstruction { }

@@ -1,10 +1,9 @@
 // Stand-in for Unity's Transform and RectTransform: position, rotation and scale through the parent chain.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parent_;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -55,7 +54,6 @@ namespace UnityEngine
 		public Transform root { get { return parent_ == null ? this : parent_.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Transform Find(string n)
 		{
@@ -85,14 +83,6 @@ namespace UnityEngine
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
 		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
