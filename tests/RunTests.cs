@@ -88,6 +88,8 @@ public class RunTests : SceneTestBase
 		Assert.Equal(2, PlayerScript.instance.currentLane);
 		Assert.True(Player.transform.position.y == 0 && !PlayerScript.instance.isRolling);
 		Assert.Contains(Host.log, l => l.StartsWith("Error: 5"));
+		Drag(-100, 30);
+		Assert.Equal(1, PlayerScript.instance.currentLane);
 	}
 
 	[Fact]
