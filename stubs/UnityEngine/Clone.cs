@@ -48,13 +48,7 @@ namespace UnityEngine
 
 		internal static Object Copy(Object original, Vector3? position, Quaternion? rotation)
 		{
-			GameObject source = original is Component ? ((Component)original).gameObject : original as GameObject;
-			if (source == null) {
-				Object o = (Object)Activator.CreateInstance(original.GetType(), true);
-				CopyFields(original, o, new Dictionary<object, object>());
-				o.name = original.name + "(Clone)";
-				return o;
-			}
+			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
 			Host.suspend++;
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			GameObject copy = CopyTree(source, map);
