@@ -40,6 +40,7 @@ public class GameManager : MonoBehaviour {
 	public GameObject mainCamera;
 	public Vector3 pos;
 	public bool saveMeCheck;
+	IEnumerator waitTimer; // the revive countdown of the current game over
 	public int firstTimeSaveCoins;
 	public int SecondTimeSaveCoins;
 	public int ThirdTimeSaveCoins;
@@ -126,8 +127,8 @@ public class GameManager : MonoBehaviour {
 			playerSaveParticle.SetActive (true);
 			saveMePanel.SetActive (false);
 			gameOverPanel.SetActive (false);
-			// Sets saveMeCheck so the running countdown ends without opening the game over panel.
-			StopCoroutine (WaitTimer ());
+			// Stops this game over's countdown, so it opens no panel after the revive.
+			StopCoroutine (waitTimer);
 
 			SoundFxManager.instance.gameMusic.Play();
 			Game.gameState = Game.GameState.Start;
@@ -337,7 +338,7 @@ public class GameManager : MonoBehaviour {
 		if (saveMeCount < 5) {
 			saveMeCount++;
 		}
-		StopCoroutine (WaitTimer ());
+		StopCoroutine (waitTimer);
 		playerSaveParticle.SetActive (true);
 		saveMePanel.SetActive (false);
 		SoundFxManager.instance.gameMusic.Play();
@@ -427,7 +428,7 @@ public class GameManager : MonoBehaviour {
 		Coin2XBtn.SetActive (true);
 		PlayerPrefs.SetInt ("FirstTimeHighScore", 1);
 
-		StartCoroutine (WaitTimer ());
+		StartCoroutine (waitTimer = WaitTimer ());
 		coinsNumber[0].text = ""+GameManagerNew.Instance.gameStats.CoinsCount.ToString();
 		coinsNumber[1].text = ""+GameManagerNew.Instance.gameStats.CoinsCount.ToString();
 		// Reset so the coming countdown and revive purchase act on this death.

@@ -30,7 +30,7 @@ public class GameOverPopupScript : MonoBehaviour
 
 	void MainMenuButtonClicked ()
 	{
-		//call the method which will load the game.
-		Application.LoadLevel (Application.loadedLevel);
+		//load the main menu.
+		Application.LoadLevel ("Main Menu");
 	}
 }

@@ -128,7 +128,7 @@ public class GamePlayGUI : MonoBehaviour {
 	}
 
 	internal void MainMenuButtonClicked() {
-		Application.LoadLevel(Application.loadedLevel);
+		Application.LoadLevel("Main Menu");
 	}
 
 	internal void RestartButtonClicked() {

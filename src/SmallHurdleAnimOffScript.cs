@@ -20,18 +20,18 @@ public class SmallHurdleAnimOffScript : MonoBehaviour
             case "SmallHurdleAnim":
                 other.GetComponent<Animator>().SetBool("OnAnim",false);
                 other.transform.GetChild(0).gameObject.SetActive(false);
-                // Only speeds of 45 and up change the animator speed, setting it to 1.3. Below 45
-                // it keeps whatever speed it had.
-                if (PlayerScript.instance.speed >= 45) {
-                    other.GetComponent<Animator>().speed = 1.3f;
+                // Only speeds of 45 and up change the animator speed, the highest step reached
+                // setting it (1.3, 2, 3). Below 45 it keeps whatever speed it had.
+                if (PlayerScript.instance.speed >= 60) {
+                    other.GetComponent<Animator>().speed =  3;
                 }
                 else if (PlayerScript.instance.speed >= 50)
                 {
                     other.GetComponent<Animator>().speed =  2;
                 }
-                else if (PlayerScript.instance.speed >= 60)
+                else if (PlayerScript.instance.speed >= 45)
                 {
-                    other.GetComponent<Animator>().speed =  3;
+                    other.GetComponent<Animator>().speed = 1.3f;
                 }
 
                 break;
@@ -40,46 +40,46 @@ public class SmallHurdleAnimOffScript : MonoBehaviour
                 // that hurdle's controller.
                 other.GetComponent<Animator>().SetBool("MashroomAnim",false);
                 other.transform.GetChild(0).gameObject.SetActive(false);
-                if (PlayerScript.instance.speed >= 45) {
-                    other.GetComponent<Animator>().speed = 1.3f;
+                if (PlayerScript.instance.speed >= 60) {
+                    other.GetComponent<Animator>().speed =  3;
                 }
                 else if (PlayerScript.instance.speed >= 50)
                 {
                     other.GetComponent<Animator>().speed =  2;
                 }
-                else if (PlayerScript.instance.speed >= 60)
+                else if (PlayerScript.instance.speed >= 45)
                 {
-                    other.GetComponent<Animator>().speed =  3;
+                    other.GetComponent<Animator>().speed = 1.3f;
                 }
                 break;
             case "BoxHurdle":
                 other.GetComponent<Animator>().SetBool("BoxAnim",false);
                 other.transform.GetChild(0).gameObject.SetActive(false);
-                if (PlayerScript.instance.speed >= 45) {
-                    other.GetComponent<Animator>().speed = 1.3f;
+                if (PlayerScript.instance.speed >= 60) {
+                    other.GetComponent<Animator>().speed =  3;
                 }
                 else if (PlayerScript.instance.speed >= 50)
                 {
                     other.GetComponent<Animator>().speed =  2;
                 }
-                else if (PlayerScript.instance.speed >= 60)
+                else if (PlayerScript.instance.speed >= 45)
                 {
-                    other.GetComponent<Animator>().speed =  3;
+                    other.GetComponent<Animator>().speed = 1.3f;
                 }
                 break;
             case "RockHurdle":
                 other.GetComponent<Animator>().SetBool("RockAnim",false);
                 other.transform.GetChild(0).gameObject.SetActive(false);
-                if (PlayerScript.instance.speed >= 45) {
-                    other.GetComponent<Animator>().speed = 1.3f;
+                if (PlayerScript.instance.speed >= 60) {
+                    other.GetComponent<Animator>().speed =  3;
                 }
                 else if (PlayerScript.instance.speed >= 50)
                 {
                     other.GetComponent<Animator>().speed =  2;
                 }
-                else if (PlayerScript.instance.speed >= 60)
+                else if (PlayerScript.instance.speed >= 45)
                 {
-                    other.GetComponent<Animator>().speed =  3;
+                    other.GetComponent<Animator>().speed = 1.3f;
                 }
                 break;
         }

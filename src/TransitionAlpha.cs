@@ -125,7 +125,7 @@ public class TransitionAlpha : BaseTween
 
                 case TweenType.Loop:
 
-                    t_ = 0;
+                    t_ = (dir_ == 1) ? 0 : currentParam_.duration;
                     temp_ = target;
                     temp_.a = (dir_ == 1) ? from : to;
                     target = temp_;
@@ -140,10 +140,7 @@ public class TransitionAlpha : BaseTween
 
                 case TweenType.PingPong:
 
-                    // Uses the inspector duration, not currentParam_.duration, so a PingPong
-                    // started with a transitionParams entry of a different length jumps on the
-                    // turn.
-                    t_ = (dir_ == 1) ? duration : 0;
+                    t_ = (dir_ == 1) ? currentParam_.duration : 0;
                     dir_ *= -1;
                     completeAction.Invoke();
                     if (useDelayInLoop)
@@ -170,8 +167,8 @@ public class TransitionAlpha : BaseTween
     }
     private void startTransition()
     {
-        // A non-positive delay is clamped to zero and starts at once; otherwise the wait uses the
-        // inspector delay field, not currentParam_.delay.
+        // A non-positive delay is clamped to zero and starts at once; otherwise the wait uses
+        // currentParam_.delay.
         if (currentParam_.delay <= 0)
         {
             currentParam_.delay = 0;
@@ -179,7 +176,7 @@ public class TransitionAlpha : BaseTween
         }
 
         else
-            Invoke("delayStart", delay);
+            Invoke("delayStart", currentParam_.delay);
     }
 
     #region Public Methods.

@@ -115,9 +115,8 @@ public class TransitionColor : BaseTween
 
                 case TweenType.Loop:
 
-                    t_ = 0;
-                    // Loop jumps straight back to the start colour; in reverse, t_ is reset to 0
-                    // which immediately meets the reverse end test on the next frame.
+                    t_ = (dir_ == 1) ? 0 : currentParam_.duration;
+                    // Loop jumps straight back to the start colour of its direction.
                     target = (dir_ == 1) ? from : to;
                     completeAction.Invoke();
 
@@ -125,9 +124,7 @@ public class TransitionColor : BaseTween
 
                 case TweenType.PingPong:
 
-                    // PingPong turns using the inspector duration rather than the active parameter
-                    // set's duration.
-                    t_ = (dir_ == 1) ? duration : 0;
+                    t_ = (dir_ == 1) ? currentParam_.duration : 0;
                     dir_ *= -1;
                     completeAction.Invoke();
 
@@ -148,8 +145,8 @@ public class TransitionColor : BaseTween
     }
     private void startTransition()
     {
-        // Zero or negative delay starts immediately; a positive one waits the inspector delay via
-        // Invoke.
+        // Zero or negative delay starts immediately; a positive one waits the parameter set's
+        // delay via Invoke.
         if (currentParam_.delay <= 0)
         {
             currentParam_.delay = 0;
@@ -157,7 +154,7 @@ public class TransitionColor : BaseTween
         }
 
         else
-            Invoke("delayStart", delay);
+            Invoke("delayStart", currentParam_.delay);
     }
 
     #region Public Methods.

@@ -84,9 +84,8 @@ public class TransitionMove : BaseTween
 
                 case TweenType.Loop:
 
-                    t_ = 0;
-                    // Loop restarts from the start position; in reverse t_ becomes 0, which at
-                    // once satisfies the reverse end test again.
+                    t_ = (dir_ == 1) ? 0 : currentParam_.duration;
+                    // Loop restarts from the start position of its direction.
                     rectTransform_.anchoredPosition = (dir_ == 1) ? from : to;
                     completeAction.Invoke();
 
@@ -94,8 +93,7 @@ public class TransitionMove : BaseTween
 
                 case TweenType.PingPong:
 
-                    // The turn point uses the inspector duration, not currentParam_.duration.
-                    t_ = (dir_ == 1) ? duration : 0;
+                    t_ = (dir_ == 1) ? currentParam_.duration : 0;
                     dir_ *= -1;
                     completeAction.Invoke();
 
@@ -117,8 +115,7 @@ public class TransitionMove : BaseTween
     }
     private void startTransition()
     {
-        // Non-positive delays start at once; a positive one waits the inspector delay, not the
-        // parameter set's.
+        // Non-positive delays start at once; a positive one waits the parameter set's delay.
         if (currentParam_.delay <= 0)
         {
             currentParam_.delay = 0;
@@ -126,7 +123,7 @@ public class TransitionMove : BaseTween
         }
 
         else
-            Invoke("delayStart", delay);
+            Invoke("delayStart", currentParam_.delay);
     }
 
     #region Public Methods.

@@ -78,7 +78,7 @@ public class TransitionRotate : BaseTween
 				
 			case TweenType.Loop:
 
-				t_ = 0;
+				t_ = (dir_ == 1) ? 0 : currentParam_.duration;
 				transform_.eulerAngles = (dir_ == 1)? Vector3.forward * from : Vector3.forward * to;
 				completeAction.Invoke();
                 // With useDelayInLoop each cycle waits the delay again before resuming; without it
@@ -93,9 +93,7 @@ public class TransitionRotate : BaseTween
 				
 			case TweenType.PingPong:
 				
-				// PingPong turns at the inspector duration even when a parameter set with another
-				// duration is active.
-				t_ = (dir_ == 1)? duration : 0;
+				t_ = (dir_ == 1)? currentParam_.duration : 0;
 				dir_ *= -1;
 				completeAction.Invoke();
                 if (useDelayInLoop)
@@ -122,7 +120,7 @@ public class TransitionRotate : BaseTween
     }
     private void startTransition()
     {
-        // A positive delay waits the inspector delay field through Invoke; zero or less starts at
+        // A positive delay waits the parameter set's delay through Invoke; zero or less starts at
         // once.
         if (currentParam_.delay <= 0)
         {
@@ -131,7 +129,7 @@ public class TransitionRotate : BaseTween
         }
 
         else        
-            Invoke("delayStart", delay);
+            Invoke("delayStart", currentParam_.delay);
     }
 
     #region Public Methods.

@@ -76,9 +76,8 @@ public class TransitionScale : BaseTween
 				
 			case TweenType.Loop:
 
-				t_ = 0;
-                // Loop snaps back to the start scale; in reverse, t_ = 0 meets the reverse end
-                // test again on the next frame.
+				t_ = (dir_ == 1) ? 0 : currentParam_.duration;
+                // Loop snaps back to the start scale of its direction.
                 transform_.localScale = (dir_ == 1)? from : to;
 				completeAction.Invoke();
 				
@@ -86,8 +85,7 @@ public class TransitionScale : BaseTween
 				
 			case TweenType.PingPong:
 
-				// The turn uses the inspector duration, not the active parameter set's.
-				t_ = (dir_ == 1)? duration : 0;
+				t_ = (dir_ == 1)? currentParam_.duration : 0;
 				dir_ *= -1;
 				completeAction.Invoke();
 				
@@ -107,7 +105,7 @@ public class TransitionScale : BaseTween
     }
     private void startTransition()
     {
-        // Non-positive delays start immediately; positive ones wait the inspector delay.
+        // Non-positive delays start immediately; positive ones wait the parameter set's delay.
         if (currentParam_.delay <= 0)
         {
             currentParam_.delay = 0;
@@ -115,7 +113,7 @@ public class TransitionScale : BaseTween
         }
 
         else
-            Invoke("delayStart", delay);
+            Invoke("delayStart", currentParam_.delay);
     }
 
     #region Public Methods.

@@ -79,10 +79,11 @@ public class ComponentTests : TestBase
 	}
 
 	[Fact]
-	public void PauseScreen_RestartAndMainMenuReloadTheLevel()
+	public void PauseScreen_RestartReloadsTheLevelAndMainMenuLoadsTheMenu()
 	{
 		int builds = 0;
 		GameObject restart = null, home = null;
+		Host.AddScene("Main Menu", () => { });
 		Host.AddScene("Game Play", () => {
 			builds++;
 			Asleep<GamePlayGUI>();
@@ -98,21 +99,23 @@ public class ComponentTests : TestBase
 		Assert.Equal(1, builds);
 		Host.Run(0.1f);
 		Assert.Equal(2, builds);
-		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(1, Application.loadedLevel);
 
-		// Home waits a further second for the slide-out.
+		// Main Menu waits a further second for the slide-out.
 		Host.Click(home);
 		Host.Run(1.1f);
-		Assert.Equal(2, builds);
+		Assert.Equal("Game Play", Host.SceneName);
 		Host.Run(0.2f);
-		Assert.Equal(3, builds);
+		Assert.Equal("Main Menu", Host.SceneName);
+		Assert.Equal(2, builds);
 	}
 
 	[Fact]
-	public void GameOverPopup_ShowsTheScoreAndItsButtonsReloadTheLevel()
+	public void GameOverPopup_ShowsTheScoreRestartsAndGoesToTheMenu()
 	{
 		int builds = 0;
 		GameOverPopupScript popup = null;
+		Host.AddScene("Main Menu", () => { });
 		Host.AddScene("Game Play", () => {
 			builds++;
 			Asleep<GamePlayGUI>().score = 42;
@@ -125,13 +128,14 @@ public class ComponentTests : TestBase
 		Assert.Equal("Score\n42", popup.scoreText.text);
 		Assert.Equal(new Vector3(-50, 0, 0), popup.transform.position);
 
-		foreach (string button in new[] { "RestartButtonClicked", "MainMenuButtonClicked" }) {
-			int before = builds;
-			popup.Invoke(button, 0);
-			Host.Frame();
-			Assert.Equal(before + 1, builds);
-			Assert.Equal(0, Application.loadedLevel);
-		}
+		popup.Invoke("RestartButtonClicked", 0);
+		Host.Frame();
+		Assert.Equal(2, builds);
+		Assert.Equal(1, Application.loadedLevel);
+		popup.Invoke("MainMenuButtonClicked", 0);
+		Host.Frame();
+		Assert.Equal("Main Menu", Host.SceneName);
+		Assert.Equal(2, builds);
 	}
 
 	[Fact]
@@ -329,6 +333,74 @@ public class ComponentTests : TestBase
 		Assert.True(alpha == null && color == null && scale == null && rotate == null);
 	}
 
+	// Each of the five tweens, to run from 0 to 10 as read (alpha and colour from 0 to 1, read × 10),
+	// started by the test.
+	static (dynamic tween, Func<float> value)[] EachTween(TweenType type)
+	{
+		TransitionMove move = Move(type, 0, 10, false);
+		GameObject ui = new GameObject("Scale");
+		ui.AddComponent<RectTransform>();
+		TransitionScale scale = ui.AddComponent<TransitionScale>();
+		scale.to = Vector3.one * 10;
+		TransitionRotate rotate = Make<TransitionRotate>("Rotate");
+		rotate.to = 10;
+		CanvasGroup group = Make<CanvasGroup>("Alpha");
+		TransitionAlpha alpha = group.gameObject.AddComponent<TransitionAlpha>();
+		alpha.from = 0;
+		alpha.to = 1;
+		SpriteRenderer sprite = Make<SpriteRenderer>("Color");
+		TransitionColor color = sprite.gameObject.AddComponent<TransitionColor>();
+		color.from = new Color(0, 0, 0, 1);
+		var all = new (dynamic tween, Func<float> value)[] {
+			(move, () => X(move)), (scale, () => ui.transform.localScale.x), (rotate, () => rotate.transform.eulerAngles.z),
+			(alpha, () => group.alpha * 10), (color, () => sprite.color.r * 10)
+		};
+		foreach (var each in all) {
+			each.tween.type = type;
+			each.tween.oneTime = false;
+			each.tween.runOnStart = false;
+		}
+		return all;
+	}
+
+	[Fact]
+	public void Tweens_AReverseLoopRunsFromToToFromEachPassAndCompletesOncePerPass()
+	{
+		int ends = 0;
+		var tweens = EachTween(TweenType.Loop);
+		foreach (var each in tweens) {
+			((UnityEngine.Events.UnityEvent)each.tween.completeAction).AddListener(() => ends++);
+			each.tween.start(false, -1);
+		}
+		Host.Run(0.5f);
+		foreach (var each in tweens)
+			Near(5, each.value(), 0.3f);
+		Host.Run(0.75f);
+		foreach (var each in tweens)
+			Near(7.5f, each.value(), 0.3f);
+		Assert.Equal(5, ends);
+	}
+
+	[Fact]
+	public void Tweens_PingPongAndDelayFollowTheParameterSet()
+	{
+		var tweens = EachTween(TweenType.PingPong);
+		float[] before = tweens.Select(each => each.value()).ToArray();
+		foreach (var each in tweens) {
+			each.tween.transitionParams = new[] { new TransitionParams { duration = 2, delay = 0.5f } };
+			each.tween.start(true, 0);
+		}
+		Host.Run(0.45f);
+		Assert.Equal(before, tweens.Select(each => each.value()));
+		Host.Run(1.05f);
+		foreach (var each in tweens)
+			Near(5, each.value(), 0.3f);
+		// Turned at 2.5 s, half a second back from the end.
+		Host.Run(1.5f);
+		foreach (var each in tweens)
+			Near(7.5f, each.value(), 0.3f);
+	}
+
 	[Fact]
 	public void Easing_LinearInQuadOutQuadAndUnknownType()
 	{
@@ -410,6 +482,22 @@ public class ComponentTests : TestBase
 		Assert.False(off.GetBool(parameter));
 		Assert.False(off.transform.GetChild(0).gameObject.activeSelf);
 		Assert.Equal(1, off.speed);
+	}
+
+	[Theory]
+	[InlineData("SmallHurdleAnim", "OnAnim", 2)]
+	[InlineData("MashroomHurdle", "MashroomAnim", 3)]
+	[InlineData("BoxHurdle", "BoxAnim", 3)]
+	[InlineData("RockHurdle", "RockAnim", 3)]
+	public void SmallHurdleAnim_AtSpeed60TheHighestStepReachedSetsTheAnimatorSpeed(string tag, string parameter, float onSpeed)
+	{
+		Asleep<PlayerScript>().speed = 60;
+		Transform trigger;
+		Animator on = Hurdle<SmallHurdleAnimScript>(tag, parameter, 0, false, out trigger);
+		Animator off = Hurdle<SmallHurdleAnimOffScript>(tag, parameter, 100, true, out trigger);
+		Host.Frame();
+		Assert.Equal(onSpeed, on.speed);
+		Assert.Equal(3, off.speed);
 	}
 
 	[Fact]

@@ -108,6 +108,24 @@ public class GameOverTests : SceneTestBase
 	}
 
 	[Fact]
+	public void ASecondCrashDuringTheFirstCountdownGetsItsFull5Seconds()
+	{
+		PlayerPrefs.SetInt("highScore", 5000);
+		Play();
+		Stats.CoinsCount = 150;
+		Crash();
+		Click("Save Me");
+		Host.Run(1.4f);
+		Crash();
+		Assert.Equal("5", Gm.timerText.text);
+		Host.Run(4);
+		Assert.Equal("1", Gm.timerText.text);
+		Assert.True(Shows(Gm.saveMePanel) && !Shows(Gm.gameOverPanel));
+		Host.Run(1);
+		Assert.True(Shows(Gm.gameOverPanel) && !Shows(Gm.saveMePanel));
+	}
+
+	[Fact]
 	public void RevivePricesRiseByTierThen100EachTimeAndShortCoinsShowANotice()
 	{
 		Play();
