@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -82,8 +83,14 @@ public static class Program
 		Console.WriteLine("Scene: " + Host.SceneName + ", state: " + Game.gameState);
 		if (PlayerScript.instance != null && PlayerScript.instance.gameObject.activeInHierarchy)
 			Console.WriteLine("Player: lane " + PlayerScript.instance.currentLane + ", position " + PlayerScript.instance.transform.position);
+		if (Camera.main != null)
+			Console.WriteLine("Camera: " + Camera.main.transform.position);
+		if (SoundManager.Instance != null) {
+			AudioSource bgm = SoundManager.Instance.BGM;
+			Console.WriteLine("Music: " + (bgm.clip != null ? bgm.clip.name : "none") + (bgm.isPlaying ? ", playing" : ", stopped") + (bgm.mute ? ", muted" : ""));
+		}
 		foreach (GameObject go in Host.Objects) {
-			if (!go.activeInHierarchy || go.transform.root.name != "Canvas" || go.transform.parent == null)
+			if (!go.activeInHierarchy || !(go.transform.root is RectTransform) || go.transform.parent == null)
 				continue;
 			string line = "  " + go.name;
 			Text t = go.GetComponent<Text>();
@@ -94,9 +101,34 @@ public static class Program
 				line += ": " + t.text;
 			if (go.GetComponent<Button>() != null)
 				line += " [button]";
-			if (i != null && i.sprite == null)
-				line += ": fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+			if (i != null)
+				line += i.sprite == null ? ": fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : ": " + i.sprite.name;
+			RectTransform rect = go.transform as RectTransform;
+			if (rect != null && rect.anchoredPosition != Vector2.zero)
+				line += " at " + rect.anchoredPosition;
 			Console.WriteLine(line);
+		}
+		if (GameManager.instance != null && PlayerScript.instance != null)
+			Ahead();
+	}
+
+	static readonly string[] aheadTags = { "Train", "SmallBarigade", "LargeBarigade", "Coin", "MagnetPower", "JatPackPower", "DoubleCoin", "SuperPower" };
+
+	// What lies up to 60 units ahead of the player, nearest first, by lane and distance.
+	static void Ahead()
+	{
+		float z = PlayerScript.instance.transform.position.z;
+		float[] lanes = GameManager.instance.lanePositions;
+		var ahead = aheadTags.SelectMany(GameObject.FindGameObjectsWithTag)
+			.Where(go => go.transform.position.z >= z && go.transform.position.z <= z + 60)
+			.OrderBy(go => go.transform.position.z);
+		foreach (GameObject go in ahead) {
+			Vector3 at = go.transform.position;
+			int lane = 0;
+			for (int l = 1; l < lanes.Length; l++)
+				if (Math.Abs(at.x - lanes[l]) < Math.Abs(at.x - lanes[lane]))
+					lane = l;
+			Console.WriteLine("  " + go.tag + ": lane " + lane + ", " + (at.z - z).ToString("0.0", CultureInfo.InvariantCulture) + " ahead");
 		}
 	}
 }
