@@ -4,8 +4,6 @@ using Xunit;
 
 public class GameOverTests : SceneTestBase
 {
-	static GameManager Gm { get { return GameManager.instance; } }
-
 	[Fact]
 	public void RevivePanelCountsDownThenTheHighScorePanelThenGameOver()
 	{

@@ -4,8 +4,6 @@ using Xunit;
 
 public class PowerTests : SceneTestBase
 {
-	static PlayerPowerManager Powers { get { return PlayerPowerManager.instance; } }
-	static GameManager Gm { get { return GameManager.instance; } }
 	static readonly string[] Tags = { "MagnetPower", "JatPackPower", "DoubleCoin", "SuperPower" };
 
 	static GameObject[] PowerUps() { return Host.Objects.Where(o => Tags.Contains(o.tag) && Shows(o)).ToArray(); }

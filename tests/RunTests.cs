@@ -5,7 +5,6 @@ using Xunit;
 public class RunTests : SceneTestBase
 {
 	static ObjectPoolingManager Pools { get { return ObjectPoolingManager.instance; } }
-	static PlayerPowerManager Powers { get { return PlayerPowerManager.instance; } }
 
 	static void Drag(float dx, float dy)
 	{

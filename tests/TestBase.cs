@@ -36,6 +36,8 @@ public abstract class SceneTestBase : TestBase
 	}
 
 	protected static GameStats Stats { get { return GameManagerNew.Instance.gameStats; } }
+	protected static GameManager Gm { get { return GameManager.instance; } }
+	protected static PlayerPowerManager Powers { get { return PlayerPowerManager.instance; } }
 
 	protected static void Menu()
 	{
