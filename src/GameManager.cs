@@ -266,6 +266,8 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public void SaveCallBack()
 	{
+		// A second tap before the revive completes buys nothing, so it is not charged.
+		if (saveMeCheck) return;
 		if (saveMeCount == 0) {
 			if (GameManagerNew.Instance.gameStats.CoinsCount >= firstTimeSaveCoins) {
 				GameManagerNew.Instance.gameStats.CoinsCount -= firstTimeSaveCoins;
@@ -302,12 +304,11 @@ public class GameManager : MonoBehaviour {
 				Invoke ("ShowPopUp", 1f);
 			}
 		}
-		// From the fifth revive on, the price grows by 100 on every attempt, including one refused
-		// for lack of coins.
+		// From the fifth revive on, the shown price is charged, then it grows by 100.
 		if (saveMeCount >= 4) {
-			fiveTimeSaveCoins = fiveTimeSaveCoins + 100;
 			if (GameManagerNew.Instance.gameStats.CoinsCount >= fiveTimeSaveCoins) {
 				GameManagerNew.Instance.gameStats.CoinsCount -= fiveTimeSaveCoins;
+				fiveTimeSaveCoins = fiveTimeSaveCoins + 100;
 				saveMeFunc ();
 			} else {
 				notEnoughCoin.SetActive (true);
@@ -359,6 +360,7 @@ public class GameManager : MonoBehaviour {
 	{
 		Time.timeScale = 1f;
 		pausePanel.SetActive(false);
+		SoundManager.Instance.otherLoop.UnPause ();
 	}
 
 	public void HomeCallBack()
@@ -373,7 +375,8 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public void PauseCallBack(){
 		Time.timeScale = 0f;
-		SoundManager.Instance.otherLoop.Stop ();
+		// Paused, not stopped, so resume plays it again only if it was playing.
+		SoundManager.Instance.otherLoop.Pause ();
 		GameManagerNew.Instance.googleAnalytics.LogScreen ("Pause");
 		pausePanel.SetActive (true);
 	}

@@ -28,6 +28,8 @@ public class PlayerPowerManager : MonoBehaviour {
 	internal void EnableJetPack () {
 		// Stops a pending return to the run animation so it cannot cut into flight.
 		PlayerAnimationController.instance.CancelInvoke("PlayRunAnimation");
+		// A hide left from the last flight would end this one's look.
+		CancelInvoke("UniCornHide");
 		// Marks the player airborne so PlayerScript resets gravity and animation on the next
 		// landing.
 		PlayerScript.instance.hasJumpedFromGround = true;

@@ -68,16 +68,14 @@ public class TransitionMove : BaseTween
                 case TweenType.Once:
 
                     isRunning_ = false;
-                    // Exceptions from Once listeners are swallowed here, so a failing callback
-                    // also skips RemoveAllListeners and stops nothing else.
+                    // Listeners are cleared even when one throws; the exception goes on to the caller.
                     try
                     {
                         completeAction.Invoke();
-                        completeAction.RemoveAllListeners();
                     }
-                    catch (System.Exception)
+                    finally
                     {
-
+                        completeAction.RemoveAllListeners();
                     }
 
                     break;

@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 
 /// <summary>
-/// Tweens localScale of the RectTransform; GetComponent returns null on a plain Transform, so
-/// Update then throws.
+/// Tweens localScale of the object's Transform, a RectTransform or a plain one.
 /// </summary>
 public class TransitionScale : BaseTween
 {
@@ -26,7 +25,7 @@ public class TransitionScale : BaseTween
 
     private bool isRunning_;
 	private int dir_ = 1;
-    private RectTransform transform_;
+    private Transform transform_;
     private float t_; // Time.
     private TransitionParams currentParam_;
 
@@ -36,7 +35,7 @@ public class TransitionScale : BaseTween
 
     private void Awake()
 	{
-		transform_ = this.transform.GetComponent<RectTransform>();
+		transform_ = this.transform;
 	}
 
 	private void Start()

@@ -90,10 +90,12 @@ public class GameOverTests : SceneTestBase
 	public void SaveMeRevivesForThePrice()
 	{
 		Play();
-		Stats.CoinsCount = 150;
+		Stats.CoinsCount = 250;
 		Crash();
 		Click("Save Me");
-		Assert.Equal(50, Stats.CoinsCount);
+		// A second tap before the revive completes is not charged.
+		Click("Save Me");
+		Assert.Equal(150, Stats.CoinsCount);
 		Assert.Equal(Game.GameState.Playing, Game.gameState);
 		Assert.False(Player.GetComponent<CharacterController>().detectCollisions);
 		Host.Run(0.3f);
@@ -129,8 +131,9 @@ public class GameOverTests : SceneTestBase
 		Play();
 		Crash();
 		Stats.CoinsCount = 3800;
-		// Each revive after a new game over, as GameOverCallBack clears saveMeCheck.
-		foreach (int price in new[] { 100, 200, 400, 800, 1100, 1200 }) {
+		// Each revive after a new game over, as GameOverCallBack clears saveMeCheck; from the fifth
+		// on, the price that it shows (fiveTimeSaveCoins) is charged, then rises by 100.
+		foreach (int price in new[] { 100, 200, 400, 800, 1000, 1100 }) {
 			int coins = Stats.CoinsCount;
 			Gm.saveMeCheck = false;
 			Gm.SaveCallBack();
@@ -140,7 +143,7 @@ public class GameOverTests : SceneTestBase
 		Assert.Equal(5, Gm.saveMeCount);
 		Gm.saveMeCheck = false;
 		Gm.SaveCallBack();
-		Assert.Equal(0, Stats.CoinsCount);
+		Assert.Equal(200, Stats.CoinsCount);
 		Assert.True(Gm.notEnoughCoin.activeSelf);
 		Host.Run(1);
 		Assert.False(Gm.notEnoughCoin.activeSelf);

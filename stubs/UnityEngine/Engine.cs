@@ -152,8 +152,11 @@ namespace UnityEngine
 		public AudioClip clip, lastOneShot;
 		public float volume = 1;
 		public bool mute, isPlaying;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		bool paused;
+		public void Play() { isPlaying = true; paused = false; }
+		public void Stop() { isPlaying = paused = false; }
+		public void Pause() { paused = isPlaying; isPlaying = false; }
+		public void UnPause() { isPlaying = isPlaying || paused; paused = false; }
 		public void PlayOneShot(AudioClip c) { lastOneShot = c; }
 	}
 
