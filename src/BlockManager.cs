@@ -25,7 +25,7 @@ public class BlockManager : MonoBehaviour
 		// A non-empty testBlocks list overrides everything and is cycled in order. count wraps, so
 		// the index stays in range.
 		if (testBlocks.Length != 0) {
-			tempBlock = Instantiate (testBlocks [count], pos, Quaternion.identity) as GameObject;
+			tempBlock = Instantiate (testBlocks [count], pos, Quaternion.identity);
 			tempBlock.transform.parent = blockContainer.transform;
 			count ++;
 			count %= testBlocks.Length;
@@ -34,14 +34,14 @@ public class BlockManager : MonoBehaviour
 			// Otherwise the first block is always firstBlock and later ones are random picks from
 			// blockPrefabs, which must not be empty.
 			if (isFirstBlock) {
-				tempBlock = Instantiate (firstBlock, pos, Quaternion.identity) as GameObject;
+				tempBlock = Instantiate (firstBlock, pos, Quaternion.identity);
 				tempBlock.transform.parent = blockContainer.transform;
 				isFirstBlock = false;
 				return;
 			}
 		}
 		int i = Random.Range (0, blockPrefabs.Length);
-		tempBlock = Instantiate (blockPrefabs [i], pos, Quaternion.identity) as GameObject;
+		tempBlock = Instantiate (blockPrefabs [i], pos, Quaternion.identity);
 		tempBlock.transform.parent = blockContainer.transform;
 	}
 }

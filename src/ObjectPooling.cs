@@ -37,7 +37,7 @@ public class ObjectPooling : MonoBehaviour
 
 		// The new object is returned inactive only if the prefab is stored inactive, so callers
 		// still set it active.
-		go=(GameObject)Instantiate(objectToPool[Random.Range(0,objectToPool.Length)],Vector3.zero,Quaternion.identity);
+		go=Instantiate(objectToPool[Random.Range(0,objectToPool.Length)],Vector3.zero,Quaternion.identity);
 		go.transform.parent = transform;
 		objectArrayList.Add(go);
 		return go;

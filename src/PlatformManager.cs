@@ -27,7 +27,7 @@ public class PlatformManager : MonoBehaviour {
 	IEnumerator GenerateInitialPlatforms(){
 		for (int i = 0; i < minNoOfPlatform; i++) {
 			Count++;
-			GameObject temp=Instantiate (platform[Count-1], spawnPoint, Quaternion.identity)as GameObject;
+			GameObject temp=Instantiate (platform[Count-1], spawnPoint, Quaternion.identity);
 			// Each platform's "Spwan Point" child sets where the next one is placed, chaining them
 			// end to end.
 			spawnPoint=temp.transform.Find ("Spwan Point").position;
