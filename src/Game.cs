@@ -8,7 +8,7 @@ public class Game : MonoBehaviour {
 	public enum GameState { None = 0, Start, Playing, Pause, GameOver }
 
 	public static int bestScore, totalCoin, boostPowerCount, MegnetPowerCount, JetpackPowerCount;
-	public static Game.GameState gameState = GameState.None;
+	public static GameState gameState = GameState.None;
 
 	public static void Reset () {
 		// Wipes every saved preference, including the GameStats keys, before saving a zero best

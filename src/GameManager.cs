@@ -432,36 +432,36 @@ public class GameManager : MonoBehaviour {
 		PlayerPrefs.SetInt ("FirstTimeHighScore", 1);
 
 		StartCoroutine (waitTimer = WaitTimer ());
-		coinsNumber[0].text = ""+GameManagerNew.Instance.gameStats.CoinsCount.ToString();
-		coinsNumber[1].text = ""+GameManagerNew.Instance.gameStats.CoinsCount.ToString();
+		coinsNumber[0].text = GameManagerNew.Instance.gameStats.CoinsCount.ToString();
+		coinsNumber[1].text = GameManagerNew.Instance.gameStats.CoinsCount.ToString();
 		// Reset so the coming countdown and revive purchase act on this death.
 		saveMeCheck = false;
 
 		if (saveMeCount == 0) {
-			saveCoinText.text = ""+firstTimeSaveCoins.ToString ();
+			saveCoinText.text = firstTimeSaveCoins.ToString ();
 		}
 		if (saveMeCount == 1) {
-			saveCoinText.text = ""+SecondTimeSaveCoins.ToString ();
+			saveCoinText.text = SecondTimeSaveCoins.ToString ();
 		}
 		if (saveMeCount == 2) {
-			saveCoinText.text = ""+ThirdTimeSaveCoins.ToString ();
+			saveCoinText.text = ThirdTimeSaveCoins.ToString ();
 		}
 		if (saveMeCount == 3) {
-			saveCoinText.text = ""+fourTimeSaveCoins.ToString ();
+			saveCoinText.text = fourTimeSaveCoins.ToString ();
 		}
 		if (saveMeCount >= 4) {
-			saveCoinText.text = ""+fiveTimeSaveCoins.ToString ();
+			saveCoinText.text = fiveTimeSaveCoins.ToString ();
 		}
 
 		saveMePanel.SetActive (true);
 		GamePlayGUI.instance.hud.SetActive(false);
 		GamePlayGUI.instance.oneTimeShowHighScoreText = false;
-		score.text = ""+GamePlayGUI.instance.score.ToString();
+		score.text = GamePlayGUI.instance.score.ToString();
 		if(GamePlayGUI.instance.score > instance.gameStats.HighScore){
 			instance.gameStats.HighScore = GamePlayGUI.instance.score;
 			GoogleGameCenter.Instance.OnGPSSubmitScoreClicked ();
 		}
-		highScoretext.text = ""+instance.gameStats.HighScore.ToString();
+		highScoretext.text = instance.gameStats.HighScore.ToString();
 		if (GameManagerNew.Instance.gameStats.RemoveAds == "False") {
 			// An interstitial is shown about every fourth game over and the rating prompt about
 			// every sixth, unless ads were removed.

@@ -64,8 +64,8 @@ public class GamePlayGUI : MonoBehaviour {
 		if (GameManager.instance.checkSaveMe==false && Timer.instance.rewardforCoinCheck==false) {
 			GameManager.instance.Coin2XBtn.SetActive(false);
 			GameManagerNew.Instance.gameStats.CoinsCount *= 2;
-			GameManager.instance.coinsNumber[0].text = ""+GameManagerNew.Instance.gameStats.CoinsCount.ToString();
-			GameManager.instance.coinsNumber[1].text = ""+GameManagerNew.Instance.gameStats.CoinsCount.ToString();
+			GameManager.instance.coinsNumber[0].text = GameManagerNew.Instance.gameStats.CoinsCount.ToString();
+			GameManager.instance.coinsNumber[1].text = GameManagerNew.Instance.gameStats.CoinsCount.ToString();
 		}
 	}
 	/// <summary>

@@ -110,7 +110,7 @@ public class MainMenuScreen : MonoBehaviour
 
 
 		SoundManager.Instance.otherLoop.Stop ();
-		highScoretext.text = "" + GameManagerNew.Instance.gameStats.HighScore.ToString ();
+		highScoretext.text = GameManagerNew.Instance.gameStats.HighScore.ToString ();
 		SoundManager.Instance.Play_BGM (SoundManager.Instance.bgm);
 		SoundManager.Instance.BGM.volume = 0.3f;
 

@@ -83,7 +83,7 @@ public class Timer : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         timerText.text = 1.ToString();
         yield return new WaitForSeconds(1.0f);
-        timerText.text = ("Go!!").ToString();
+        timerText.text = "Go!!";
         yield return new WaitForSeconds(1.0f);
         timerText.gameObject.SetActive(false);
     }
@@ -107,7 +107,7 @@ public class Timer : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         timerText.text = 1.ToString();
         yield return new WaitForSeconds(1.0f);
-        timerText.text = ("Go!!").ToString();
+        timerText.text = "Go!!";
         yield return new WaitForSeconds(1.0f);
         timerText.gameObject.SetActive(false);
         Player.SetActive(true);
