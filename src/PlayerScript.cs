@@ -112,7 +112,6 @@ public class PlayerScript : MonoBehaviour {
 		PlayerAnimationController.instance.CancelInvoke("PlayRunAnimation");
 		playerFBX.GetComponent<Animation>().Play("Jump0");
 		playerFBX.GetComponent<Animation>().Stop("Run"+GameManagerNew.Instance.gameStats.BikeRunAnimation);
-		playerFBX.GetComponent<Animation>().Stop("Run" + GameManagerNew.Instance.gameStats.BikeRunAnimation);
 		hasJumpedFromGround = true;
 	}
 
