@@ -20,13 +20,13 @@ public class SwipeControl : MonoBehaviour {
 	}
 	void Update () {
 		if (Input.GetMouseButtonDown(0)) {
-			OnMouseDown1();
+			OnTouchDown();
 		} else if (Input.GetMouseButtonUp(0)) {
-			OnMouseUp1();
+			OnTouchUp();
 		}
 	}
 	
-	void OnMouseDown1() {
+	void OnTouchDown() {
 		if (Game.gameState != Game.GameState.Playing) {
 			return;
 		}
@@ -34,7 +34,7 @@ public class SwipeControl : MonoBehaviour {
 		touchStartingPos = Input.mousePosition; // set position of mouse touch down
 	}
 	
-	void OnMouseUp1() {
+	void OnTouchUp() {
 		if (Game.gameState != Game.GameState.Playing) {
 			return;
 		}
