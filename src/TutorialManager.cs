@@ -17,7 +17,7 @@ public class TutorialManager : MonoBehaviour
 
     bool isTutorialPlay = true;
         
-    string value = "Tutorial";
+    string tutorialKey = "Tutorial";
 
     [HideInInspector]
     public static int Setvalue;
@@ -26,9 +26,9 @@ public class TutorialManager : MonoBehaviour
         Instance = this;
         // Stored 0 means hints still show; any other value turns them off. A missing key is
         // created as 0.
-        if (PlayerPrefs.HasKey(value))
+        if (PlayerPrefs.HasKey(tutorialKey))
         {
-            if (PlayerPrefs.GetInt(value, 0) == 0)
+            if (PlayerPrefs.GetInt(tutorialKey, 0) == 0)
             {
                 isTutorialPlay = true;
             }
@@ -40,7 +40,7 @@ public class TutorialManager : MonoBehaviour
         }
         else
         {
-            PlayerPrefs.SetInt(value, 0);
+            PlayerPrefs.SetInt(tutorialKey, 0);
         }
 
         // Copies the persisted count into a static at wake time; later changes to countValue do
@@ -112,7 +112,7 @@ public class TutorialManager : MonoBehaviour
     public void TutorailOff()
     {
         // Persists the switch so hints stay off in later sessions, read back in Awake.
-        PlayerPrefs.SetInt(value, 1);
+        PlayerPrefs.SetInt(tutorialKey, 1);
         isTutorialPlay = false;
     }
 }
