@@ -47,7 +47,7 @@ public class GenerateCoinsInBlock : MonoBehaviour {
 		float posZ = 0;
 
 		for (int i=0;i<noOfCoinInOneRow;i++){
-			// Row start: slot 2 with trainLength 20 and initialTrainGap 5 is block z + 48, then
+			// Row start: slot 2 with trainLength 25 and initialTrainGap 150 is block z + 203, then
 			// each coin is gapBetweenCoins further.
 			posZ = transform.position.z+positionIndex*myBlockScript.trainLength+myBlockScript.initialTrainGap+3f;
 			posZ += i*GameManager.instance.gapBetweenCoins;
