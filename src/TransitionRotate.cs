@@ -168,9 +168,8 @@ public class TransitionRotate : BaseTween
     /// Example in loops :
     /// when calling reverse, tween will be at the same rotation as begining value.
     /// </summary>
-    public void resetAlphaToBegin()
+    public void resetRotationToBegin()
     {
-        // Despite the name, this sets the rotation to from.
         transform_.eulerAngles = Vector3.forward * from;
     }
     /// <summary>
@@ -178,7 +177,7 @@ public class TransitionRotate : BaseTween
     /// Example in loops :
     /// when calling forward, tween will be at the same rotation as ending value.
     /// </summary>
-    public void resetAlphaToEnd()
+    public void resetRotationToEnd()
     {
         transform_.eulerAngles = Vector3.forward * to;
     }

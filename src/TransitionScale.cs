@@ -151,9 +151,8 @@ public class TransitionScale : BaseTween
     /// Example in loops :
     /// when calling reverse, tween will be at the same scale as begining value.
     /// </summary>
-    public void resetPositionToBegin()
+    public void resetScaleToBegin()
     {
-        // Despite the name, this sets the scale, not the position.
         transform_.localScale = from;
     }
     /// <summary>
@@ -161,7 +160,7 @@ public class TransitionScale : BaseTween
     /// Example in loops :
     /// when calling forward, tween will be at the same scale as ending value.
     /// </summary>
-    public void resetPositionToEnd()
+    public void resetScaleToEnd()
     {
         transform_.localScale = to;
     }
